@@ -31,6 +31,7 @@ public static class Program
             return;
         }
         // An object's name may hold spaces ("Main Camera"): the longest one named takes the words.
+        string name = string.Join(" ", w[1..^1]), last = w[^1];
         GameObject o = null;
         for (int k = w.Length; k > 1 && o == null; k--)
         {
@@ -47,20 +48,20 @@ public static class Program
                     LevelSelection.currentLevel = int.Parse(w[1]);
                     break;
                 case "pref":
-                    PlayerPrefs.SetInt(w[1], int.Parse(w[2]));
+                    PlayerPrefs.SetInt(name, int.Parse(last));
                     break;
                 case "axis":
-                    CnInputManager.SetAxis(w[1], Number(w[2]));
-                    CrossPlatformInputManager.SetAxis(w[1], Number(w[2]));
+                    CnInputManager.SetAxis(name, Number(last));
+                    CrossPlatformInputManager.SetAxis(name, Number(last));
                     break;
                 case "button":
-                    if (w[2] == "1")
+                    if (last == "1")
                     {
-                        CrossPlatformInputManager.SetButtonDown(w[1]);
+                        CrossPlatformInputManager.SetButtonDown(name);
                     }
                     else
                     {
-                        CrossPlatformInputManager.SetButtonUp(w[1]);
+                        CrossPlatformInputManager.SetButtonUp(name);
                     }
                     break;
                 case "run":

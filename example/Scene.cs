@@ -88,7 +88,7 @@ public static class Scene
         o.AddComponent<AudioSource>();
         for (int i = 0; i < 5; i++)
         {
-            Make(name + " " + i, o.transform, 0, 1, 0);
+            Make(name + " #" + i, o.transform, 0, 1, 0);
         }
         RobotDetection detection = o.AddComponent<RobotDetection>();
         detection.currentIndex = currentIndex;
@@ -197,7 +197,7 @@ public static class Scene
         dog3.AddComponent<AudioSource>();
         for (int i = 0; i < 4; i++)
         {
-            Make("Dog3 " + i, dog3.transform, 0, 1, 0);
+            Make("Dog3 #" + i, dog3.transform, 0, 1, 0);
         }
         foreach (GameObject dog in new[] { dog1, dog2, dog3 })
         {
