@@ -234,6 +234,7 @@ public class AircraftController : MonoBehaviour
     }
 
     void CallGameLose() {
+        OverDelay();
     }
 
    public AudioSource myAudio;

@@ -251,6 +251,7 @@ public class PlayerController : MonoBehaviour
     }
     void Enable()
     {
+        planeControlles.SetActive(true);
     }
 
     /// <summary>
@@ -362,6 +363,24 @@ public class PlayerController : MonoBehaviour
             Invoke("StopPunch", 1.5f);
         }
     }
+    void StopKick()
+    {
+        transforming = false;
+        KickEffect.SetActive(false);
+    }
+
+    void StopPunch()
+    {
+        transforming = false;
+        punchEffect.SetActive(false);
+    }
+
+    void UnStomp()
+    {
+        transforming = false;
+        stompParticles.SetActive(false);
+    }
+
     //punch have separate at start trigger
     void PunchEffect()
     {

@@ -272,6 +272,42 @@ public class Jobs
     }
 
     [Fact]
+    public void Job08_EachMoveEndsSoTheNextCanStart()
+    {
+        Play("run 0.1", "click Robot Kick", "run 0.3");
+        Assert.True(O("KickEffect").activeSelf);
+        Play("click Robot Punch", "run 1.4");
+        Assert.False(C<Animator>("Robot").GetBool("Punch"));
+        Assert.False(O("KickEffect").activeSelf);
+        Play("click Robot Punch", "click Robot PunchEffect", "run 1.5");
+        Assert.True(C<Animator>("Robot").GetBool("Punch"));
+        Assert.False(O("PunchEffect").activeSelf);
+        Play("click Robot Stomping", "click Robot StompHit");
+        Assert.True(O("StompParticles").activeSelf);
+        Play("run 0.8", "click Robot GroundShootingMode");
+        Assert.False(O("StompParticles").activeSelf);
+        Assert.True(O("CrossHair").activeSelf);
+    }
+
+    [Fact]
+    public void Job08_PlaneControlsComeAfterTwoSeconds()
+    {
+        Play("run 0.1", "click Robot EnablePlaneButton", "run 1.9");
+        Assert.False(O("PlaneControls").activeSelf);
+        Play("run 0.1");
+        Assert.True(O("PlaneControls").activeSelf);
+    }
+
+    [Fact]
+    public void Job04_PlaneShotDownLoses()
+    {
+        Play("run 0.1", "click Plane ReducePlayerHealth 100", "run 2.9");
+        Assert.False(O("LevelFailed").activeSelf);
+        Play("run 0.1");
+        Assert.True(O("LevelFailed").activeSelf);
+    }
+
+    [Fact]
     public void Job09_PlayerHealth()
     {
         Play("run 0.1", "click Robot GetDamage 30");
