@@ -339,8 +339,8 @@ public static class Scene
         follow.SetHeight(9.21f, 3f);
         map.SetTarget(robot);
 
-        // The enemy robot walks at the player from far off.
-        GameObject enemy = Make("Enemy", null, 0, 1, 80);
+        // The enemy robot stands within its shooting range of the player.
+        GameObject enemy = Make("Enemy", null, 0, 1, 40);
         enemy.transform.rotation = Quaternion.Euler(0, 180, 0);
         Make("Enemy Spawner", enemy.transform, 0, 0.5f, 1.5f);
         enemy.AddComponent<NavMeshAgent>();

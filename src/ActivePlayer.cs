@@ -119,9 +119,12 @@ public class ActivePlayer : MonoBehaviour
         }
         else
         {
-            // Keeps the plane visible after the loop hid it. Its physics and controller are left
-            // as they were.
+            // Keeps the plane visible after the loop hid it, parked as a kinematic body with its
+            // controller and camera follow off.
             plane[0].SetActive(true);
+            plane[0].GetComponent<Rigidbody>().isKinematic = true;
+            Camera.main.GetComponent<PlaneCameraSmoothFollow>().enabled = false;
+            plane[0].GetComponent<AeroplaneController>().enabled = false;
         }
 
     }

@@ -69,7 +69,10 @@ public class PlaneDetection : MonoBehaviour
         if(other.collider.CompareTag("water") || other.collider.CompareTag("buildings"))
         {
             explosion.SetActive(true);
-            Invoke("DelayOver", 2f);
+            if (!IsInvoking("DelayOver"))
+            {
+                Invoke("DelayOver", 2f);
+            }
         }
     }
 

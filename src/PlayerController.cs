@@ -136,7 +136,7 @@ public class PlayerController : MonoBehaviour
         //handling player shooting also 
         if (CrossPlatformInputManager.GetButton("FireBullets"))
         {
-            if(Time.time > nextFireTimeSound + fireRateSound)
+            if(Time.time > nextFireTimeSound)
             {
                 nextFireTimeSound = Time.time;
                 mainCam.GetComponent<ShakeObject>().ShakeCamera(0.025f, 0.1f);

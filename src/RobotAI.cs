@@ -31,7 +31,7 @@ public class RobotAI : MonoBehaviour
         if (!isShooting)
         {
             distance = Vector3.Distance(transform.position, player.transform.position);
-            if (shootingRange <= distance)
+            if (distance <= shootingRange)
             {
                 //setting enemy move destination
                 if (agent.isActiveAndEnabled)

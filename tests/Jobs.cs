@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.ThirdPerson;
 using UnityStandardAssets.Utility;
+using UnityStandardAssets.Vehicles.Aeroplane;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -67,6 +68,10 @@ public class Jobs
         Assert.False(C<SmoothFollow>("Main Camera").enabled);
         Assert.True(C<PlaneCameraSmoothFollow>("Main Camera").enabled);
         Assert.Equal(O("Plane"), C<bl_MiniMap>("Minimap").target);
+        Play("click Game ChangePlane 0", "click Game ChangeDog1 1");
+        Assert.False(C<PlaneCameraSmoothFollow>("Main Camera").enabled);
+        Assert.False(C<AeroplaneController>("Plane").enabled);
+        Assert.True(C<Rigidbody>("Plane").isKinematic);
     }
 
     [Fact]
@@ -237,7 +242,7 @@ public class Jobs
     public void Job08_RobotFights()
     {
         string said = Play("pref CurrentGun 1", "pref gunLevel 3", "run 0.1", "button FireBullets 1", "run 1");
-        Assert.Equal(3, Copies("Missile"));
+        Assert.Equal(5, Copies("Missile"));
         Assert.Contains("sound fire", said);
         Assert.Equal(8, C<BulletScript>("Spawn1").damage);
         Assert.Equal(0.025f, C<ShakeObject>("Main Camera").shakeAmount);
@@ -343,7 +348,7 @@ public class Jobs
     public void Job10_EnemyRobot()
     {
         Play("run 1");
-        Assert.InRange(O("Enemy").transform.position.z, 75, 78);
+        Assert.InRange(O("Enemy").transform.position.z, 35, 38);
         Assert.True(C<Animator>("Enemy").GetBool("isWalk"));
         Play("run 0.6");
         Assert.True(C<Animator>("Enemy").GetBool("isShoot"));
@@ -358,6 +363,9 @@ public class Jobs
         Assert.Equal(z, O("Enemy").transform.position.z);
         Play("click Enemy EnableAgent", "run 1");
         Assert.True(O("Enemy").transform.position.z < z);
+        Play("run 8");
+        Assert.True(C<Animator>("Enemy").GetBool("isShoot"));
+        Assert.False(C<Animator>("Enemy").GetBool("isWalk"));
     }
 
     [Fact]
