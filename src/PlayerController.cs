@@ -140,7 +140,7 @@ public class PlayerController : MonoBehaviour
             {
                 nextFireTimeSound = Time.time;
                 mainCam.GetComponent<ShakeObject>().ShakeCamera(0.025f, 0.1f);
-                GameObject bulletClone = (GameObject)Instantiate(missile, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
+                Instantiate(missile, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
                 if (LevelSelection.currentLevel == 7)
                 {
                     myAudio.PlayOneShot(bazookaFireSound);
