@@ -36,8 +36,8 @@ public class PlayerHealth : MonoBehaviour
         if (health <= 0 && !once)
         {
             once = true;
-            GameObject lightClone = Instantiate(blast, new Vector3(transform.position.x, transform.position.y + 2.5f, transform.position.z), transform.rotation);
-            Destroy(lightClone, 1);
+            GameObject blastClone = Instantiate(blast, new Vector3(transform.position.x, transform.position.y + 2.5f, transform.position.z), transform.rotation);
+            Destroy(blastClone, 1);
             GetComponent<Animator>().SetTrigger("Dead");
             Invoke("DelayOver", 1.5f);
         }
