@@ -171,10 +171,8 @@ public class PlayerController : MonoBehaviour
             {
                 crossHair.GetComponent<RectTransform>().position = mainCam.GetComponent<Camera>().WorldToScreenPoint(hit.point);
                 bulletSpawnPoint.transform.LookAt(hit.point);
-                Vector3 pos1 = mainCam.forward ;
-                Vector3 pos2 = bulletSpawnPoint.transform.forward;
 
-                if (Mathf.Abs(Vector3.Angle(pos1,pos2) - 180) < 100 || hit.collider.transform.name == "Player Sensor")
+                if (Mathf.Abs(Vector3.Angle(mainCam.forward, bulletSpawnPoint.transform.forward) - 180) < 100 || hit.collider.transform.name == "Player Sensor")
                 {
                     bulletSpawnPoint.localEulerAngles = Vector3.zero;
                 }
@@ -209,7 +207,7 @@ public class PlayerController : MonoBehaviour
             transforming = true;
             DisableAllControlles();
             transformer.SetActive(true);
-            transformer.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            transformer.transform.position = transform.position;
             transformer.transform.rotation = transform.rotation;
             transform.GetChild(0).gameObject.SetActive(false);
             myAudio.Play();
