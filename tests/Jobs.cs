@@ -40,7 +40,7 @@ public class Jobs
     static int Copies(string name) => Engine.objects.Count(o => o.name == name && o.activeInHierarchy);
 
     [Fact]
-    public void Job14_LevelEndScreens()
+    public void LevelEndScreens()
     {
         Play("run 0.1", "click UI GameClick 4");
         Assert.True(O("LevelComplete").activeSelf);
@@ -50,7 +50,7 @@ public class Jobs
         Assert.True(O("RewardedScreen").activeSelf);
     }
     [Fact]
-    public void Job01_TakeACharacterOrVehicle()
+    public void TakeACharacterOrVehicle()
     {
         Play("run 0.1", "click Game ChangeDog1 1");
         Assert.True(O("Dog1").activeSelf);
@@ -75,7 +75,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job02_HandOverBetweenMissions()
+    public void HandOverBetweenMissions()
     {
         Play("run 0.1", "click Parking EnableObject");
         Assert.True(O("Target1").activeSelf);
@@ -90,7 +90,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job03_RobotReachesAMissionZone()
+    public void RobotReachesAMissionZone()
     {
         Play("run 0.1", "put Robot 20 1 0", "run 0.1");
         Assert.False(O("Parking").activeSelf);
@@ -102,7 +102,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job03_ZonesWaterAndLevel7()
+    public void ZonesWaterAndLevel7()
     {
         Play("level 7", "run 0.1", "put Robot 0 1 -40", "run 0.1");
         Assert.True(O("BazookaModel").activeSelf);
@@ -125,7 +125,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job04_FlyThePlane()
+    public void FlyThePlane()
     {
         Play("run 0.1", "click Game ChangePlane 1", "slider Throttle 1", "run 2");
         Assert.True(C<Rigidbody>("Plane").velocity.magnitude > 10);
@@ -140,7 +140,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job04_PlaneThresholdsAndLevel3()
+    public void PlaneThresholdsAndLevel3()
     {
         Play("level 3", "run 0.1", "click Game ChangePlane 1", "axis Horizontal 1", "axis Vertical 1", "run 0.2");
         Assert.Equal(0, O("Plane").transform.eulerAngles.y, 2);
@@ -154,7 +154,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job04_CrashesFailTheLevel()
+    public void CrashesFailTheLevel()
     {
         Play("run 0.1", "click Game ChangePlane 1", "put Plane 0 0.5 20", "run 0.1");
         Assert.True(O("Explosion").activeSelf);
@@ -170,7 +170,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job05_ParkOrLandThePlane()
+    public void ParkOrLandThePlane()
     {
         Play("run 0.1", "click Game ChangePlane 1", "put Plane 300 1.5 100", "run 0.1");
         Assert.Equal(105, O("Plane").transform.position.z, 2);
@@ -190,7 +190,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job05_LandingRules()
+    public void LandingRules()
     {
         Play("level 4", "run 0.1");
         Assert.True(C<Animator>("CargoHold").enabled);
@@ -205,7 +205,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job06_SailTheShip()
+    public void SailTheShip()
     {
         Play("run 0.1", "click Game ChangeShip 1", "run 0.1", "slider ShipSpeed 1", "run 1");
         Assert.True(O("Wake").activeSelf);
@@ -223,7 +223,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job07_DogFiresAndTurnsIntoTheRobot()
+    public void DogFiresAndTurnsIntoTheRobot()
     {
         Play("run 0.1", "click Game ChangeRobot 0", "click Game ChangeDog3 1", "put Dog3 30 1 30", "run 0.1", "click Dog3 DoFire");
         Assert.Equal(2, Copies("Missile"));
@@ -239,7 +239,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job08_RobotFights()
+    public void RobotFights()
     {
         string said = Play("pref CurrentGun 1", "pref gunLevel 3", "run 0.1", "button FireBullets 1", "run 1");
         Assert.Equal(5, Copies("Missile"));
@@ -269,7 +269,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job08_Level7FiresTheBazooka()
+    public void Level7FiresTheBazooka()
     {
         string said = Play("level 7", "run 0.1", "button FireBullets 1", "run 0.2");
         Assert.Equal(1, Copies("BazookaShot"));
@@ -277,7 +277,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job08_EachMoveEndsSoTheNextCanStart()
+    public void EachMoveEndsSoTheNextCanStart()
     {
         Play("run 0.1", "click Robot Kick", "run 0.3");
         Assert.True(O("KickEffect").activeSelf);
@@ -295,7 +295,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job08_PlaneControlsComeAfterTwoSeconds()
+    public void PlaneControlsComeAfterTwoSeconds()
     {
         Play("run 0.1", "click Robot EnablePlaneButton", "run 1.9");
         Assert.False(O("PlaneControls").activeSelf);
@@ -304,7 +304,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job04_PlaneShotDownLoses()
+    public void PlaneShotDownLoses()
     {
         Play("run 0.1", "click Plane ReducePlayerHealth 100", "run 2.9");
         Assert.False(O("LevelFailed").activeSelf);
@@ -313,7 +313,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job09_PlayerHealth()
+    public void PlayerHealth()
     {
         Play("run 0.1", "click Robot GetDamage 30");
         Assert.Equal(0.7f, C<Image>("HealthBar").fillAmount, 3);
@@ -333,7 +333,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job09_RewardOfferedOnceAndDeathHandledOnce()
+    public void RewardOfferedOnceAndDeathHandledOnce()
     {
         Play("run 0.1", "click Robot GetDamage 85");
         O("RewardedScreen").SetActive(false);
@@ -345,7 +345,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job10_EnemyRobot()
+    public void EnemyRobot()
     {
         Play("run 1");
         Assert.InRange(O("Enemy").transform.position.z, 35, 38);
@@ -369,7 +369,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job10_BulletHitsThePlane()
+    public void BulletHitsThePlane()
     {
         Play("put Enemy 300 1 -130", "run 0.1", "click Enemy FireBullet", "run 0.5");
         Assert.Equal(0, Copies("Bullet"));
@@ -377,7 +377,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job11_Cameras()
+    public void Cameras()
     {
         Play("run 1");
         Vector3 follow = O("Robot #4").transform.position + new Vector3(0, 3, -9.21f);
@@ -400,7 +400,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job12_LevelStartPlacement()
+    public void LevelStartPlacement()
     {
         Play("level 2", "run 0.1");
         Assert.Equal(-30, O("Truck").transform.position.x);
@@ -410,7 +410,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job13_SmallEffects()
+    public void SmallEffects()
     {
         Play("run 0.1", "click Game ChangeShip 1", "run 0.1", "slider ShipSpeed 1", "run 0.5");
         Assert.Equal(C<Rigidbody>("Ship").velocity.magnitude, O("Nitro Left").GetComponent<ParticleSystem>().emissionRate, 1);
